@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.ComponentModel;
+using Word = Microsoft.Office.Interop.Word;
+
+namespace TestFYP
+{
+    /// <summary>
+    /// Opens the document in Word on a BackgroundWorker, splits it into chapters, counts each one
+    /// and prints the style scores.
+    /// </summary>
+    class DocumentPrep
+    {
+        Word.Application app;
+        Word.Document doc;
+        object Filename;
+        BackgroundWorker bw;
+        List<CountTemplate> featurelist;
+        CountTemplate ct;
+        Window1 wnd;
+        private List<Counters> _counterlist;
+
+        public List<Counters> counterlist
+        {
+            get { return _counterlist; }
+            set { _counterlist = value; }
+        }
+
+        private bool docopened = false;
+        private object missing = System.Reflection.Missing.Value;
+
+        public DocumentPrep(Window1 wnd)
+        {
+            counterlist = new List<Counters>();
+            featurelist = new List<CountTemplate>();
+            this.wnd = wnd;
+            bw = new BackgroundWorker();
+            bw.WorkerReportsProgress = true;
+            bw.DoWork += new DoWorkEventHandler(bw_DoWork);
+            bw.ProgressChanged += new ProgressChangedEventHandler(bw_ProgressChanged);
+            bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bw_RunWorkerCompleted);
+        }
+
+        /// <summary>
+        /// RunWorkerAsync throws InvalidOperationException while the worker is still busy, so a
+        /// second Open before the first finishes fails here. The Document made here is replaced by
+        /// the one opened in bw_DoWork.
+        /// </summary>
+        public void loadDoc(string filename)
+        {
+            Filename = filename;
+            app = new Word.Application();
+            doc = new Word.Document();
+            bw.RunWorkerAsync();
+        }
+
+        public void closeDoc()
+        { 
+            // Set only after Open succeeded, and reset so that a second call does nothing.
+            if(docopened){
+                doc.Close(ref missing, ref missing, ref missing);
+                app.Quit(ref missing, ref missing, ref missing);
+                docopened = false;
+            }
+        }
+
+        private void bw_DoWork(object Sender, DoWorkEventArgs e)
+        {
+            doc = app.Documents.Open(ref Filename, ref missing, ref missing, ref missing, ref missing,
+                    ref missing, ref missing, ref missing, ref missing, ref missing, ref missing,
+                    ref missing, ref missing, ref missing, ref missing, ref missing);
+            doc.Activate();
+
+            docopened = true;
+
+            // ChapterBreak walks app.Selection.Paragraphs, so selecting the whole document first
+            // is what lets it see every paragraph.
+            doc.Select();
+
+            ChapterBreak();
+
+            
+
+            // All chapters are collected before counting starts, and counting finishes before
+            // StyleChecker reads the rates.
+            foreach (Counters count in counterlist)
+            {
+                Counters temp = count;
+
+                Console.WriteLine(temp.range.Start +"\n"+ temp.range.End+"\n\n");
+                featurelist.Add(new CountTemplate(app, doc, temp));
+            }
+
+            foreach (CountTemplate func in featurelist)
+            {
+                Console.WriteLine("1");
+                func.doCount();
+            }
+            Console.WriteLine("2");
+            foreach (Counters count in counterlist)
+            {
+                Counters temp = count;
+                Console.WriteLine(temp.punc_CloseBracket);
+                Console.WriteLine(temp.punc_colon);
+                Console.WriteLine(temp.punc_comma);
+                Console.WriteLine(temp.punc_exclamation);
+                Console.WriteLine(temp.punc_invertcomma);
+                Console.WriteLine(temp.punc_OpenBracket);
+                Console.WriteLine(temp.punc_period);
+                Console.WriteLine(temp.punc_question);
+                Console.WriteLine(temp.punc_semicolon);
+                Console.WriteLine("\n\n\n");
+            }
+
+            StyleChecker foo = new StyleChecker(counterlist);
+            foo.CheckStyles();
+
+            
+            
+        }
+
+        private void bw_ProgressChanged(object Sender, ProgressChangedEventArgs e) {}
+
+        private void bw_RunWorkerCompleted(object Sender, RunWorkerCompletedEventArgs e)
+        {
+            // Undoes the wait cursor set in btnOpen_Click. This also runs when DoWork throws.
+            System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Arrow;
+        }
+
+        /// <summary>
+        /// Each chapter is the text between two consecutive level-1 headings, titled with the
+        /// heading that closes it. Example: headings at 0-10, 500-510 and 900-910 give ranges
+        /// 10-500 and 510-900. Text before the first heading and after the last is not counted.
+        /// </summary>
+        private void ChapterBreak()
+        {
+            int counter = 0;
+            object start = 0;
+            object end = 0;
+            
+            foreach (Word.Paragraph paragraph in app.Selection.Paragraphs)
+            {
+                
+                if (paragraph.OutlineLevel == Word.WdOutlineLevel.wdOutlineLevel1)
+                {
+                    Console.WriteLine(paragraph.Range.Text);
+                    string title = paragraph.Range.Text;
+
+                    if (counter == 0)
+                    {
+                        start = paragraph.Range.End;
+                        counter++;
+                        continue;
+                    }
+                    else
+                    { 
+                        end = paragraph.Range.Start;
+                        // Adjacent headings give an empty range, which is skipped.
+                        if(!start.Equals(end)) counterlist.Add(new Counters(doc.Range(ref start, ref end), title));
+                        start = paragraph.Range.End;
+                        continue;
+                    }                    
+                }
+            }
+        }
+    }
+}
