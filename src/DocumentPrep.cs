@@ -50,6 +50,8 @@ namespace TestFYP
         public void loadDoc(string filename)
         {
             Filename = filename;
+            counterlist.Clear();
+            featurelist.Clear();
             app = new Word.Application();
             doc = new Word.Document();
             bw.RunWorkerAsync();
@@ -130,7 +132,7 @@ namespace TestFYP
 
         /// <summary>
         /// Each chapter is the text between two consecutive level-1 headings, titled with the
-        /// heading that closes it. Example: headings at 0-10, 500-510 and 900-910 give ranges
+        /// heading that opens it. Example: headings at 0-10, 500-510 and 900-910 give ranges
         /// 10-500 and 510-900. Text before the first heading and after the last is not counted.
         /// </summary>
         private void ChapterBreak()
@@ -138,6 +140,7 @@ namespace TestFYP
             int counter = 0;
             object start = 0;
             object end = 0;
+            string title = null;
             
             foreach (Word.Paragraph paragraph in app.Selection.Paragraphs)
             {
@@ -145,11 +148,11 @@ namespace TestFYP
                 if (paragraph.OutlineLevel == Word.WdOutlineLevel.wdOutlineLevel1)
                 {
                     Console.WriteLine(paragraph.Range.Text);
-                    string title = paragraph.Range.Text;
 
                     if (counter == 0)
                     {
                         start = paragraph.Range.End;
+                        title = paragraph.Range.Text.TrimEnd('\r');
                         counter++;
                         continue;
                     }
@@ -159,6 +162,7 @@ namespace TestFYP
                         // Adjacent headings give an empty range, which is skipped.
                         if(!start.Equals(end)) counterlist.Add(new Counters(doc.Range(ref start, ref end), title));
                         start = paragraph.Range.End;
+                        title = paragraph.Range.Text.TrimEnd('\r');
                         continue;
                     }                    
                 }
