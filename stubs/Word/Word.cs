@@ -120,9 +120,9 @@ namespace Microsoft.Office.Interop.Word
             this.app = app;
         }
 
-        internal string Text
+        internal string Text(int start, int end)
         {
-            get { return text.ToString(); }
+            return text.ToString(start, end - start);
         }
 
         internal void Add(string paragraphText, WdOutlineLevel level)
@@ -218,7 +218,7 @@ namespace Microsoft.Office.Interop.Word
 
         public string Text
         {
-            get { return doc.Text.Substring(Start, End - Start); }
+            get { return doc.Text(Start, End); }
         }
 
         /// <summary>
