@@ -36,10 +36,6 @@ namespace TestFYP
             // Reads the range text from Word once. This call sits outside find's try, so a failing
             // COM read reaches the caller.
             find(counter.range.Text);
-            // Every tracked punctuation mark and letter occurs once in this string, so each count
-            // ends one above what the range alone holds. The doubled backslashes add literal
-            // backslashes, which the pattern does not match.
-            find(".,\\?;:\"'()\\!abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ");
         }
 
         /// <summary>

@@ -84,10 +84,10 @@ namespace TestFYP
 
             for (int i = 0; i < 10; i++)
             {
-                // Example: expected 0.05 and observed 0.07 give 0.0004 / 0.05 = 0.008. An expected
-                // rate of zero gives Infinity, or NaN when observed is also zero. The reference
-                // chapter is in compareList too and scores 0 when all its rates are non-zero.
-                ch[i] = Math.Pow(observed[i] - expected[i], 2) / expected[i];
+                // Example: expected 0.05 and observed 0.07 give 0.0004 / 0.05 = 0.008. A mark the
+                // reference chapter never uses adds nothing, since dividing by its zero rate would
+                // give Infinity or NaN. The reference chapter is in compareList too and scores 0.
+                ch[i] = expected[i] == 0 ? 0 : Math.Pow(observed[i] - expected[i], 2) / expected[i];
             }
 
             for (int i = 0; i < 10; i++)

@@ -52,15 +52,14 @@ namespace TestFYP
 
             Assert.Equal("Hello, World. Is it (so)? Yes; no: \"maybe\" it's Wow!\r", intro.range.Text);
             Assert.Equal(10, intro.WordCount);
-            // What the text holds, plus one from doCount's second find.
-            Assert.Equal(new[] { 2, 2, 2, 2, 2, 3, 2, 2, 2 }, new[] { intro.punc_comma, intro.punc_period,
+            Assert.Equal(new[] { 1, 1, 1, 1, 1, 2, 1, 1, 1 }, new[] { intro.punc_comma, intro.punc_period,
                 intro.punc_question, intro.punc_semicolon, intro.punc_colon, intro.punc_invertcomma,
                 intro.punc_OpenBracket, intro.punc_CloseBracket, intro.punc_exclamation });
-            Assert.Equal(6, intro.graph_atoz[14]);
-            Assert.Equal(1, intro.graph_atoz[25]);
-            Assert.Equal(3, intro.graph_AtoZ[22]);
-            Assert.Equal(2, intro.graph_AtoZ[7]);
-            Assert.Equal(1, intro.graph_AtoZ[0]);
+            Assert.Equal(5, intro.graph_atoz[14]);
+            Assert.Equal(1, intro.graph_atoz[24]);
+            Assert.Equal(2, intro.graph_AtoZ[22]);
+            Assert.Equal(1, intro.graph_AtoZ[7]);
+            Assert.Equal(1, intro.graph_AtoZ[24]);
         }
 
         [Fact]
@@ -79,14 +78,15 @@ namespace TestFYP
             }
 
             Assert.Equal("0", Regex.Match(output.ToString(), "^Method: (.*)$", RegexOptions.Multiline).Groups[1].Value.Trim());
-            Assert.True(double.Parse(Regex.Match(output.ToString(), "^Introduction: (.*)$", RegexOptions.Multiline).Groups[1].Value) > 0);
+            // Method uses only commas and periods, so only those rates and the total score.
+            Assert.Equal(1.401667, double.Parse(Regex.Match(output.ToString(), "^Introduction: (.*)$", RegexOptions.Multiline).Groups[1].Value), 6);
         }
 
         [Fact]
         public void SetTotalSumsTheNineRatesAndOneChapterCannotBeScored()
         {
             chapters[0].setTotal();
-            Assert.Equal(19 / 10.0, chapters[0].Total, 10);
+            Assert.Equal(10 / 10.0, chapters[0].Total, 10);
 
             Assert.Throws<ArgumentOutOfRangeException>(() => new StyleChecker(chapters.Take(1).ToList()).CheckStyles());
         }
