@@ -28,6 +28,7 @@ namespace TestFYP
         }
 
         private bool docopened = false;
+        private bool closePending = false;
         private object missing = System.Reflection.Missing.Value;
 
         public DocumentPrep(Window1 wnd)
@@ -43,27 +44,38 @@ namespace TestFYP
         }
 
         /// <summary>
-        /// RunWorkerAsync throws InvalidOperationException while the worker is still busy, so a
-        /// second Open before the first finishes fails here. The Document made here is replaced by
-        /// the one opened in bw_DoWork.
+        /// A second Open while the worker is still busy does nothing. Otherwise the document and
+        /// Word of the last Open are closed first, and bw_DoWork opens the new one.
         /// </summary>
         public void loadDoc(string filename)
         {
+            if (bw.IsBusy) return;
+            closeDoc();
             Filename = filename;
             counterlist.Clear();
             featurelist.Clear();
             app = new Word.Application();
-            doc = new Word.Document();
             bw.RunWorkerAsync();
         }
 
         public void closeDoc()
         { 
+            // While the worker still uses the document, it is closed once the worker finishes.
+            if (bw.IsBusy)
+            {
+                closePending = true;
+                return;
+            }
             // Set only after Open succeeded, and reset so that a second call does nothing.
             if(docopened){
                 doc.Close(ref missing, ref missing, ref missing);
-                app.Quit(ref missing, ref missing, ref missing);
                 docopened = false;
+            }
+            // Word is quit even when Open failed.
+            if (app != null)
+            {
+                app.Quit(ref missing, ref missing, ref missing);
+                app = null;
             }
         }
 
@@ -128,6 +140,12 @@ namespace TestFYP
         {
             // Undoes the wait cursor set in btnOpen_Click. This also runs when DoWork throws.
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Arrow;
+            if (e.Error != null) Console.WriteLine("unhandled " + e.Error.ToString());
+            if (closePending)
+            {
+                closePending = false;
+                closeDoc();
+            }
         }
 
         /// <summary>

@@ -72,7 +72,7 @@ namespace TestFYP
 
         private void btnExit_Click(object sender, RoutedEventArgs e)
         {
-            // Quits Word before the window closes. closeDoc does nothing when no document is open.
+            // Quits Word before the window closes. closeDoc does nothing when Word was not started.
             docprep.closeDoc();
             this.Close();
         }

@@ -111,10 +111,6 @@ namespace Microsoft.Office.Interop.Word
         private StringBuilder text = new StringBuilder();
         private List<Paragraph> paragraphs = new List<Paragraph>();
 
-        public Document()
-        {
-        }
-
         internal Document(Application app)
         {
             this.app = app;
