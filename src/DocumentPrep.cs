@@ -100,10 +100,8 @@ namespace TestFYP
             // StyleChecker reads the rates.
             foreach (Counters count in counterlist)
             {
-                Counters temp = count;
-
-                Console.WriteLine(temp.range.Start +"\n"+ temp.range.End+"\n\n");
-                featurelist.Add(new CountTemplate(app, doc, temp));
+                Console.WriteLine(count.range.Start +"\n"+ count.range.End+"\n\n");
+                featurelist.Add(new CountTemplate(app, doc, count));
             }
 
             foreach (CountTemplate func in featurelist)
@@ -114,16 +112,15 @@ namespace TestFYP
             Console.WriteLine("2");
             foreach (Counters count in counterlist)
             {
-                Counters temp = count;
-                Console.WriteLine(temp.punc_CloseBracket);
-                Console.WriteLine(temp.punc_colon);
-                Console.WriteLine(temp.punc_comma);
-                Console.WriteLine(temp.punc_exclamation);
-                Console.WriteLine(temp.punc_invertcomma);
-                Console.WriteLine(temp.punc_OpenBracket);
-                Console.WriteLine(temp.punc_period);
-                Console.WriteLine(temp.punc_question);
-                Console.WriteLine(temp.punc_semicolon);
+                Console.WriteLine(count.punc_CloseBracket);
+                Console.WriteLine(count.punc_colon);
+                Console.WriteLine(count.punc_comma);
+                Console.WriteLine(count.punc_exclamation);
+                Console.WriteLine(count.punc_invertcomma);
+                Console.WriteLine(count.punc_OpenBracket);
+                Console.WriteLine(count.punc_period);
+                Console.WriteLine(count.punc_question);
+                Console.WriteLine(count.punc_semicolon);
                 Console.WriteLine("\n\n\n");
             }
 
