@@ -124,8 +124,8 @@ namespace TestFYP
                 Console.WriteLine("\n\n\n");
             }
 
-            StyleChecker foo = new StyleChecker(counterlist);
-            foo.CheckStyles();
+            StyleChecker checker = new StyleChecker(counterlist);
+            checker.CheckStyles();
 
             
             
