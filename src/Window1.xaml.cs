@@ -52,8 +52,8 @@ namespace TestFYP
         {
             OpenFileDialog file = new OpenFileDialog();
 
-            // DialogResult.OK's name is "OK". Any other result leaves the text box unchanged.
-            if (file.ShowDialog().ToString().Equals("OK"))  txtFile.Text = file.FileName;
+            // Any other result leaves the text box unchanged.
+            if (file.ShowDialog() == System.Windows.Forms.DialogResult.OK)  txtFile.Text = file.FileName;
         }
 
         private void btnOpen_Click(object sender, RoutedEventArgs e)
